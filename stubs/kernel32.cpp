@@ -61,12 +61,12 @@ extern "C" int GetPrivateProfileStringW(const char16_t* app, const char16_t* key
 
 extern "C" int WritePrivateProfileStringW(const char16_t* app, const char16_t* key, const char16_t* value, const char16_t* file)
 {
-    string name = utf.to_bytes(file), entry = utf.to_bytes(key) + "=" + utf.to_bytes(value);
+    string name = utf.to_bytes(file), section = utf.to_bytes(app), entry = utf.to_bytes(key) + "=" + utf.to_bytes(value);
     vector<string> lines = readLines(name);
-    int end, i = find(lines, utf.to_bytes(app), utf.to_bytes(key), end);
+    int end, i = find(lines, section, utf.to_bytes(key), end);
     if (i >= 0) lines[i] = entry;
     else if (end >= 0) lines.insert(lines.begin() + end, entry);
-    else lines.insert(lines.end(), {"[" + utf.to_bytes(app) + "]", entry});
+    else lines.insert(lines.end(), {"[" + section + "]", entry});
     ofstream out(name);
     for (const string& line : lines) out << line << "\n";
     return out.good();

@@ -9,13 +9,14 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Runtime.InteropServices;
+using System.Text;
 
 namespace MacRegister
 {
     public class MacRegisterIni
     {
         [DllImport("KERNEL32.DLL", EntryPoint = "GetPrivateProfileStringW", ExactSpelling = true, CharSet = CharSet.Unicode, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-        private static extern int GetPrivateProfileString(string lpAppName, string lpKeyName, string lpDefault, String lpReturnString, int nSize, string lpFilename);
+        private static extern int GetPrivateProfileString(string lpAppName, string lpKeyName, string lpDefault, StringBuilder lpReturnString, int nSize, string lpFilename);
 
         [DllImport("KERNEL32.DLL", EntryPoint = "WritePrivateProfileStringW", ExactSpelling = true, CharSet = CharSet.Unicode, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
         private static extern int WritePrivateProfileString(string lpAppName, string lpKeyName, string lpString, string lpFilename);
@@ -47,7 +48,7 @@ namespace MacRegister
 
         public void OpenIniFile()
         {
-            Process process = new Process();
+            using Process process = new Process();
             process.StartInfo.FileName = "Notepad.exe";
             process.StartInfo.Arguments = this.iniFileName;
             // Start returns without waiting for Notepad to close, so edits made there show up only
@@ -61,7 +62,7 @@ namespace MacRegister
         public string GetValue(string groep, string key, string defaultWaarde)
         {
             int maxLength = 2000;
-            string result = new string(' ', maxLength);
+            StringBuilder result = new StringBuilder(maxLength);
 
             GetPrivateProfileString(groep,
                                     key,
@@ -70,9 +71,9 @@ namespace MacRegister
                                     maxLength,
                                     this.iniFileName);
 
-            // Null characters are removed and padding trimmed, so leading or trailing spaces in a
+            // Null characters are removed and the value trimmed, so leading or trailing spaces in a
             // stored value are lost.
-            return result.Replace("\0", string.Empty).Trim();
+            return result.ToString().Replace("\0", string.Empty).Trim();
         }
 
         public void SetValue(string groep, string key, string waarde)
